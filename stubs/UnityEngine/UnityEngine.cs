@@ -170,8 +170,12 @@ namespace UnityEngine
                 var p = body.transform.position;
                 body.velocity.y -= 9.81f * Time.deltaTime;
                 p.x += body.velocity.x * Time.deltaTime;
-                p.y = Math.Max(0, p.y + body.velocity.y * Time.deltaTime);
-                body.velocity.y = p.y > 0 ? body.velocity.y : 0;
+                p.y += body.velocity.y * Time.deltaTime;
+                if (p.y < 0)
+                {
+                    p.y = 0;
+                    body.velocity.y = 0;
+                }
                 body.transform.position = p;
             }
             foreach (var a in objects)
