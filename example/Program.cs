@@ -6,7 +6,6 @@ using UnityEngine;
 // The start: plays the engine's part on the stand-in, one line of standard input a frame.
 Scenes.Play(Console.In, Console.Out);
 
-// The scenes, built in code, and the loop that feeds them keys and clicks.
 public static class Scenes
 {
     static readonly string[] order = { "MENU", "scene1", "scene2", "scene3", "MENU" };
@@ -21,15 +20,15 @@ public static class Scenes
             return;
         }
         Place(new GameObject("Ground") { tag = "Grounded" }, 0, -0.5f).transform.localScale = new Vector3(1000, 1, 1);
-        var body = Place(new GameObject("Player") { tag = "Player" }, 0, 0);
+        var body = new GameObject("Player");
         body.AddComponent<Rigidbody2D>();
         body.AddComponent<SpriteRenderer>();
         body.AddComponent<AudioSource>();
         body.AddComponent<Animator>();
         var player = body.AddComponent<Player>();
         player.fuerzaSalto = 5;
-        player.walkAudio = new AudioClip { name = "walk" };
-        player.jumping = new AudioClip { name = "jump" };
+        player.walkAudio = new AudioClip { name = "walk", length = 0.5f };
+        player.jumping = new AudioClip { name = "jump", length = 0.5f };
         player.m_MyScene = order[room + 1];
         for (int i = 0; i < 2; i++)
         {
@@ -46,7 +45,7 @@ public static class Scenes
         return o;
     }
 
-    // Loads MENU, then plays a frame a line: its words are the keys held, or play and retry, the buttons.
+    // Loads MENU, then plays a frame a line: its words are keys held, or the buttons play and retry.
     public static void Play(TextReader input, TextWriter output)
     {
         Engine.builder = Build;
@@ -75,7 +74,7 @@ public static class Scenes
     {
         var p = o.transform.position;
         var animator = o.GetComponent<Animator>();
-        var clip = o.GetComponent<AudioSource>()?.played;
+        var clip = o.GetComponent<AudioSource>()?.clip;
         return FormattableString.Invariant($"{o.name} {p.x:0.00},{p.y:0.00}")
             + (o.GetComponent<SpriteRenderer>()?.flipX == true || o.transform.localScale.x < 0 ? " left" : "")
             + (animator == null ? "" : animator.enabled ? " moving" : " still")

@@ -22,6 +22,7 @@ public class Player : MonoBehaviour
     public Transform refpie;
     public string m_MyScene;
     public bool grounded;
+    bool saltar;
     void Start()
     {
         anim = GetComponent<Animator>();
@@ -38,6 +39,8 @@ public class Player : MonoBehaviour
         {
             SceneManager.LoadScene(m_MyScene);
         }
+
+        saltar |= Input.GetButtonDown("Jump");
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -106,22 +109,28 @@ public class Player : MonoBehaviour
         if (hmove < 0)
         {
             GetComponent<SpriteRenderer>().flipX = true;
-            audioS.clip = walkAudio;
-            audioS.Play();
+            if (!audioS.isPlaying)
+            {
+                audioS.clip = walkAudio;
+                audioS.Play();
+            }
 
         }
 
         if (hmove > 0)
         {
             GetComponent<SpriteRenderer>().flipX = false;
-            audioS.clip = walkAudio;
-            audioS.Play();
+            if (!audioS.isPlaying)
+            {
+                audioS.clip = walkAudio;
+                audioS.Play();
+            }
 
         }
 
         Debug.Log(hmove);
 
-        if (Input.GetButtonDown("Jump") && grounded)
+        if (saltar && grounded)
         {
             audioS.clip = jumping;
             audioS.Play();
@@ -130,5 +139,6 @@ public class Player : MonoBehaviour
             // landing.
             grounded = false;
         }
+        saltar = false;
     }
 }

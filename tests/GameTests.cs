@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each test plays the start's scenes through the stand-in and reads the lines it prints.
 public class GameTests
 {
     static string[] Run(string input)
@@ -33,6 +32,7 @@ public class GameTests
         Assert.Contains("Player -0.20,0.00 left moving walk", lines[1]);
         Assert.Contains("Player -0.20,0.00 left moving walk", lines[2]);
         Assert.Contains("Player 0.00,0.00 moving walk", lines[3]);
+        Assert.Equal(0.04, Engine.objects[2].GetComponent<AudioSource>().time, 3);
     }
 
     [Fact]
@@ -43,6 +43,10 @@ public class GameTests
         Assert.Contains("Player 0.00,0.19", lines[3]);
         Assert.Contains("Player 0.00,0.00", lines[63]);
         Assert.Contains("Player 0.00,0.10", lines[64]);
+        Run("play\n\n");
+        Engine.Frame(new[] { "jump" }, false);
+        Engine.Frame(new string[0]);
+        Assert.True(Engine.objects[2].transform.position.y > 0);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine, which can't be had here: what the scripts in src/ call, and in
-// Engine the engine's own part, a scene, frames, bodies and contacts. Nothing is drawn or heard.
+// Engine the engine's own part, a scene, frames, bodies and contacts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -100,12 +100,16 @@ namespace UnityEngine
     public class AudioClip
     {
         public string name;
+        public float length;
     }
 
     public class AudioSource : Component
     {
-        public AudioClip clip, played;
-        public void Play() => played = clip;
+        public AudioClip clip;
+        float start;
+        public float time => Time.time - start;
+        public bool isPlaying => clip != null && time < clip.length;
+        public void Play() => start = Time.time;
     }
 
     public class SpriteRenderer : Component
@@ -128,6 +132,7 @@ namespace UnityEngine
     public static class Time
     {
         public const float deltaTime = 0.02f;
+        public static float time;
     }
 
     public static class Debug
@@ -159,11 +164,16 @@ namespace UnityEngine
             Call("Start");
         }
 
-        // One frame with these keys held; a scene asked for in it loads at its end.
-        public static void Frame(IEnumerable<string> held)
+        // A frame with these keys held, and a physics step if step is true; a load waits for its end.
+        public static void Frame(IEnumerable<string> held, bool step = true)
         {
+            Time.time += Time.deltaTime;
             keys = new HashSet<string>(held);
             Call("Update");
+            if (!step)
+            {
+                return;
+            }
             Call("FixedUpdate");
             foreach (var body in objects.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
