@@ -164,7 +164,7 @@ namespace UnityEngine
             Call("Start");
         }
 
-        // A frame with these keys held, and a physics step if step is true; a load waits for its end.
+        // A frame with these keys held, and a physics step if step is true; a load waits for a step's end.
         public static void Frame(IEnumerable<string> held, bool step = true)
         {
             Time.time += Time.deltaTime;
