@@ -23,7 +23,7 @@ public class baby : MonoBehaviour
         enemyRigidBody2D = GetComponent<Rigidbody2D>();
         _startPos = transform.position.x;
         _endPos = _startPos + UnitsToMove;
-        _isFacingRight = (transform.localScale.x) > 0;
+        _isFacingRight = transform.localScale.x > 0;
 
         // m_Player must be assigned in the Inspector before Awake runs.
         m_Player = m_Player.GetComponent<Player>();
@@ -111,7 +111,7 @@ public class baby : MonoBehaviour
 
         transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);
         // Facing is re-read from the scale's sign, so the flag always matches the mirrored sprite.
-        _isFacingRight = (transform.localScale.x) > 0;
+        _isFacingRight = transform.localScale.x > 0;
         
     }
 
