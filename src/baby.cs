@@ -26,15 +26,13 @@ public class baby : MonoBehaviour
         _isFacingRight = transform.localScale.x > 0;
 
         // m_Player must be assigned in the Inspector before Awake runs.
-        m_Player = m_Player.GetComponent<Player>();
-
         Debug.Log(m_Player.name);
     }
 
     public void Start()
     {
 
-        Debug.Log(m_Player.GetComponent<Player>().cunita); 
+        Debug.Log(m_Player.cunita); 
     }
     
     public void Update()
